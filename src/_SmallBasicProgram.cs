@@ -7,7 +7,7 @@ internal sealed class _SmallBasicProgram
     private static Microsoft.SmallBasic.Library.Primitive _X1;
     private static Microsoft.SmallBasic.Library.Primitive _Y1;
     private static Microsoft.SmallBasic.Library.Primitive random_color;
-    internal static void _Main() // Definition of the Main function
+    internal static void _Main()
     {
         Microsoft.SmallBasic.Library.Internal.SmallBasicApplication.BeginProgram();
         Microsoft.SmallBasic.Library.GraphicsWindow.Width = (Microsoft.SmallBasic.Library.Primitive)1000d;
@@ -18,10 +18,8 @@ internal sealed class _SmallBasicProgram
         _X = (Microsoft.SmallBasic.Library.Primitive)1000d;
         _Y = (Microsoft.SmallBasic.Library.Primitive)1000d;
         _n = (Microsoft.SmallBasic.Library.Primitive)1d;
-        // ControlStatement
         while (true)
         {
-            // ForBlock(for_structure)
             if (!Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(_n <= (Microsoft.SmallBasic.Library.Primitive)100000d))
             {
                 break;
@@ -35,7 +33,6 @@ internal sealed class _SmallBasicProgram
             // Each pass makes several 0.1 ms delays, so the drawing builds up gradually.
             Microsoft.SmallBasic.Library.Program.Delay((Microsoft.SmallBasic.Library.Primitive)0.1);
             _Y1 = (Microsoft.SmallBasic.Library.Primitive)30d;
-            // IfBlock
             if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(_random == (Microsoft.SmallBasic.Library.Primitive)1d))
             {
                 _X1 = (Microsoft.SmallBasic.Library.Primitive)30d;
@@ -43,7 +40,6 @@ internal sealed class _SmallBasicProgram
                 _Y1 = (Microsoft.SmallBasic.Library.Primitive)1000d;
             }
 
-            // IfBlock
             if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(_random == (Microsoft.SmallBasic.Library.Primitive)2d))
             {
                 _X1 = (Microsoft.SmallBasic.Library.Primitive)1000d;
